@@ -132,7 +132,8 @@ namespace ImageEditor
 
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < objectListView1.SelectedIndices.Count; i++)
+            // From the highest index down, so each removal leaves the lower indices in place.
+            for (int i = objectListView1.SelectedIndices.Count - 1; i >= 0; i--)
             {
                 images.RemoveAt(objectListView1.SelectedIndices[i]);
             }
