@@ -21,18 +21,22 @@ namespace ImageEditor.Tests
             return dir;
         }
 
+        public static Image Filled(int width, int height, Color color)
+        {
+            Bitmap b = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(b))
+                g.Clear(color);
+            return b;
+        }
+
         /// <summary>
         /// Saves a PNG of one colour and returns its path.
         /// </summary>
         public static string Png(string dir, string name, int width, int height, Color color)
         {
             string path = Path.Combine(dir, name);
-            using (Bitmap b = new Bitmap(width, height))
-            {
-                using (Graphics g = Graphics.FromImage(b))
-                    g.Clear(color);
+            using (Image b = Filled(width, height, color))
                 b.Save(path, ImageFormat.Png);
-            }
             return path;
         }
     }

@@ -8,14 +8,6 @@ namespace ImageEditor.Tests
 {
     public class WatermarkerTests
     {
-        private static Image Filled(int width, int height, Color color)
-        {
-            Bitmap b = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage(b))
-                g.Clear(color);
-            return b;
-        }
-
         /// <summary>
         /// The smallest rectangle that holds every pixel unlike the background.
         /// </summary>
@@ -39,7 +31,7 @@ namespace ImageEditor.Tests
         public void CropKeepsTheInnerPixels()
         {
             Watermarker w = new Watermarker(Helpers.Png(Helpers.NewDir(), "w.png", 8, 8, Color.White));
-            Bitmap source = (Bitmap)Filled(800, 600, Color.White);
+            Bitmap source = (Bitmap)Helpers.Filled(800, 600, Color.White);
             source.SetPixel(10, 5, Color.Red);
             source.SetPixel(779, 584, Color.Lime);
             Image img = source;
@@ -56,17 +48,17 @@ namespace ImageEditor.Tests
         public void ResizeFollowsItsMode()
         {
             Watermarker w = new Watermarker(Helpers.Png(Helpers.NewDir(), "w.png", 8, 8, Color.White));
-            Image width = Filled(1600, 1200, Color.Blue);
+            Image width = Helpers.Filled(1600, 1200, Color.Blue);
             w.ResizeImage(640, 480, true, false, false, ref width);
             Assert.Equal(new Size(640, 480), width.Size);
 
-            Image height = Filled(1600, 1200, Color.Blue);
+            Image height = Helpers.Filled(1600, 1200, Color.Blue);
             w.ResizeImage(640, 300, false, true, false, ref height);
             Assert.Equal(new Size(400, 300), height.Size);
 
             // 1600×900 scaled to cover 640×480 overflows on the left and right, so both edges
             // are filled.
-            Image fixedSize = Filled(1600, 900, Color.Blue);
+            Image fixedSize = Helpers.Filled(1600, 900, Color.Blue);
             w.ResizeImage(640, 480, false, false, true, ref fixedSize);
             Assert.Equal(new Size(640, 480), fixedSize.Size);
             Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)fixedSize).GetPixel(0, 240).ToArgb());
