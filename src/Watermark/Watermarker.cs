@@ -70,6 +70,7 @@ namespace Watermark
                 format = ImageFormat.Png;
                 image.Save(outFile, format);
             }
+            image.Dispose();
         }
 
         /// <summary>
@@ -137,6 +138,7 @@ namespace Watermark
                     throw new Exception("The watermark size is 0x0. Cannot generate watermark");
 
                 watermark = new Bitmap(chrSizeX, chrSizeY);
+                workAreaGFX.Dispose();
                 workAreaGFX = Graphics.FromImage(watermark);
                 // The whole box is filled with back_color, so the mark is an opaque rectangle
                 // unless that color has alpha.
@@ -146,13 +148,18 @@ namespace Watermark
                 // the text down one pixel.
                 workAreaGFX.DrawString(text, font, brush, new PointF(chrSizeX / 2, 1), sf);
                 workAreaGFX.Save();
+                workAreaGFX.Dispose();
+                brush.Dispose();
+                sf.Dispose();
             }
+            font.Dispose();
         }
 
         /// <summary>
         /// Removes l, r, t and b pixels from the edges and replaces img with the result. For
         /// 800×600 with l=10, r=20, t=5 and b=15, the result is 770×580. If the cuts leave no
-        /// positive size, the Bitmap constructor throws and img is left unchanged.
+        /// positive size, the Bitmap constructor's exception reaches the caller and img is left
+        /// unchanged.
         /// </summary>
         public void CropImage(int l, int r, int t, int b, ref System.Drawing.Image img)
         {
@@ -173,7 +180,7 @@ namespace Watermark
             }
             catch (Exception shrug)
             {
-
+                throw;
             }
         }
 
@@ -220,10 +227,11 @@ namespace Watermark
                 // the scaled size is 853×480, xd ≈ -106.7, the canvas is 640×480, and the image is
                 // drawn at x = -107.
                 df = Math.Max(hRatio, wRatio);
+                // Capping df at 1 keeps the picture itself from being enlarged; a smaller picture
+                // is centered on the target canvas.
+                if (df > 1) df = 1;
                 yd = ((newHeight - (origHeight * df)) / 2);
                 xd = ((newWidth - (origWidth * df)) / 2);
-                // Capping df at 1 keeps the picture itself from being enlarged.
-                if (df > 1) df = 1;
                 newWidth = (int)Math.Round(origWidth * df);
                 newHeight = (int)Math.Round(origHeight * df);
             }
@@ -259,6 +267,7 @@ namespace Watermark
 
             }
                 g.Save();
+                g.Dispose();
             img.Dispose();
             img = myBitmap;
             }

@@ -11,6 +11,9 @@ namespace ImageEditor.Tests
             Assert.Matches("^(a|b) and (c|d)$", Util.Spin("{a|b} and {c|d}"));
             // The inner group goes first, then the group that held it.
             Assert.Matches("^x(a|b)y$", Util.Spin("{x{a|b}y}"));
+            // Other markers hold for every group, and are taken as plain text.
+            Assert.Matches("^(a|b) and (c|d)$", Util.Spin("%a/b~ and %c/d~", "%", "~", "/"));
+            Assert.Matches("^(a|b)!$", Util.Spin("[a|b]!", "[", "]"));
         }
 
         [Fact]

@@ -63,6 +63,13 @@ namespace ImageEditor.Tests
             Assert.Equal(new Size(640, 480), fixedSize.Size);
             Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)fixedSize).GetPixel(0, 240).ToArgb());
             Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)fixedSize).GetPixel(639, 240).ToArgb());
+
+            // A smaller picture is not enlarged: it sits in the middle of a transparent canvas.
+            Image small = Helpers.Filled(100, 50, Color.Blue);
+            w.ResizeImage(400, 400, false, false, true, ref small);
+            Assert.Equal(new Size(400, 400), small.Size);
+            Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)small).GetPixel(200, 200).ToArgb());
+            Assert.Equal(0, ((Bitmap)small).GetPixel(0, 0).A);
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace DMBlaster.Misc
                 return text;
             }
 
-            var reg = new Regex(openingConstruct + "(.+?)" + closingConstruct, RegexOptions.Singleline);
+            var reg = new Regex(Regex.Escape(openingConstruct) + "(.+?)" + Regex.Escape(closingConstruct), RegexOptions.Singleline);
 
            
             Match m = reg.Match(text);
@@ -58,7 +58,7 @@ namespace DMBlaster.Misc
                 }
                 string[] words = match.Split(new string[] { separator }, StringSplitOptions.None);
                 text = str_replace_first(openingConstruct + match + closingConstruct, words[Util.RandomNext(0, words.Length)], text);
-                return Spin(text);
+                return Spin(text, openingConstruct, closingConstruct, separator);
             }
             else
             {
