@@ -163,33 +163,26 @@ namespace Watermark
         /// </summary>
         public void CropImage(int l, int r, int t, int b, ref System.Drawing.Image img)
         {
-            try
-            {
-                Bitmap bmp = new Bitmap(img.Width - l - r, img.Height - t - b);
+            Bitmap bmp = new Bitmap(img.Width - l - r, img.Height - t - b);
 
-                Graphics g = Graphics.FromImage(bmp);
-                g.Clear(Color.Transparent);
+            Graphics g = Graphics.FromImage(bmp);
+            g.Clear(Color.Transparent);
 
-                // Shifting by (-l, -t) puts the kept area at the origin. An explicit rectangle
-                // draws at pixel size, whatever the source's DPI.
-                g.DrawImage(img, new Rectangle(-l, -t, img.Width, img.Height));
-                g.Save();
-                g.Dispose();
-                img.Dispose();
-                img = bmp;
-            }
-            catch (Exception shrug)
-            {
-                throw;
-            }
+            // Shifting by (-l, -t) puts the kept area at the origin. An explicit rectangle
+            // draws at pixel size, whatever the source's DPI.
+            g.DrawImage(img, new Rectangle(-l, -t, img.Width, img.Height));
+            g.Save();
+            g.Dispose();
+            img.Dispose();
+            img = bmp;
         }
 
         /// <summary>
-        /// Checks the modes in order: width-driven aspect, height-driven aspect, then fixd_reisze.
+        /// Checks the modes in order: width-driven aspect, height-driven aspect, then fixed_resize.
         /// With none set, the image is stretched to MaxWidth × MaxHeight. In width mode, 1600×1200
         /// with MaxWidth 640 gives 640×480.
         /// </summary>
-        public void ResizeImage(int MaxWidth, int MaxHeight, bool keep_aspect_ratio_width, bool keep_aspect_ratio_height, bool fixd_reisze, ref System.Drawing.Image img)
+        public void ResizeImage(int MaxWidth, int MaxHeight, bool keep_aspect_ratio_width, bool keep_aspect_ratio_height, bool fixed_resize, ref System.Drawing.Image img)
         {
             try
             {
@@ -220,7 +213,7 @@ namespace Watermark
                 newHeight = MaxHeight;
                 newWidth = (origWidth * newHeight) / origHeight;
             }
-            else if (fixd_reisze)
+            else if (fixed_resize)
             {
                 // The larger ratio makes the scaled image cover the whole target, and the overflow
                 // is cut evenly from both sides. For 1600×900 into 640×480: df = 480/900 ≈ 0.533,
@@ -238,7 +231,7 @@ namespace Watermark
             Image myBitmap = null;
 
 
-            if (fixd_reisze)
+            if (fixed_resize)
                 myBitmap = new Bitmap(newWidth + (int)Math.Round(2 * xd), newHeight + (int)Math.Round(2 * yd));
             else
             {
@@ -253,7 +246,7 @@ namespace Watermark
             // Parts of the canvas the picture does not cover stay transparent.
             g.Clear(Color.Transparent);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-            if (!fixd_reisze)
+            if (!fixed_resize)
             {
                 g.DrawImage(img, cropRect);
             }
