@@ -15,7 +15,7 @@ using System.Xml.Serialization;
 namespace ImageEditor
 {
     /// <summary>
-    /// Keeps the list of images to edit. images and the rows of objectListView1 are filled in the
+    /// Keeps the list of images to edit. images and the rows of listView1 are filled in the
     /// same order, so row i shows images[i].path.
     /// </summary>
     public class ImageEditor : UserControl
@@ -34,10 +34,10 @@ namespace ImageEditor
         private ToolStripMenuItem openToolStripMenuItem;
         private FolderBrowserDialog folderBrowserDialog1;
         private OpenFileDialog openFileDialog1;
-        private Button kryptonButton2;
-        private Button kryptonButton1;
+        private Button button3;
+        private Button button1;
         private Button button2;
-        public ListView objectListView1;
+        public ListView listView1;
         private ColumnHeader columnHeader1;
         private Label label2;
         private Label label1;
@@ -58,7 +58,7 @@ namespace ImageEditor
             // The rows are built from the loaded list, so both start out in the same order.
             LoadImages();
             for (int i = 0; i < images.Count; i++)
-                objectListView1.Items.Add(images[i].path);
+                listView1.Items.Add(images[i].path);
         }
 
         /// <summary>
@@ -133,13 +133,13 @@ namespace ImageEditor
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // From the highest index down, so each removal leaves the lower indices in place.
-            for (int i = objectListView1.SelectedIndices.Count - 1; i >= 0; i--)
+            for (int i = listView1.SelectedIndices.Count - 1; i >= 0; i--)
             {
-                images.RemoveAt(objectListView1.SelectedIndices[i]);
+                images.RemoveAt(listView1.SelectedIndices[i]);
             }
-            foreach (ListViewItem dn in objectListView1.SelectedItems)
+            foreach (ListViewItem dn in listView1.SelectedItems)
             {
-                objectListView1.Items.Remove(dn);
+                listView1.Items.Remove(dn);
             }
             // Saves at once so the removal survives a restart.
             SaveImages();
@@ -180,7 +180,7 @@ namespace ImageEditor
             {
                 // Process.Start opens the path with its associated program. With no row selected,
                 // the indexer throws and the catch turns the click into a no-op.
-                System.Diagnostics.Process.Start(objectListView1.SelectedItems[0].Text);
+                System.Diagnostics.Process.Start(listView1.SelectedItems[0].Text);
             }
             catch (Exception ex)
             {
@@ -209,7 +209,7 @@ namespace ImageEditor
                     // In trial mode, tick counts files from this pick only. Starting from an empty
                     // list, files 1 to 5 are added, and the sixth shows the message and ends the
                     // loop.
-                    if ((tick > 5 || objectListView1.Items.Count > 5) && Form1.trial)
+                    if ((tick > 5 || listView1.Items.Count > 5) && Form1.trial)
                     {
                         System.Windows.Forms.MessageBox.Show("You cannot add more than 5 images in trial mode. Get full version at http://vendor.example/download/", "Information", System.Windows.Forms.MessageBoxButtons.OK,
 System.Windows.Forms.MessageBoxIcon.Information);
@@ -219,7 +219,7 @@ System.Windows.Forms.MessageBoxIcon.Information);
 
                     
                     images.Add(new ImageObj(dn.FullName));
-                    objectListView1.Items.Add(dn.FullName);
+                    listView1.Items.Add(dn.FullName);
                 }
                 // Runs even when the loop stopped early, so the files added before the limit are
                 // kept.
@@ -240,7 +240,7 @@ System.Windows.Forms.MessageBoxIcon.Information);
                         tick++;
                         // Same trial limit as the folder import: from an empty list, the sixth
                         // picked file ends the loop.
-                        if ((tick > 5 || objectListView1.Items.Count > 5) && Form1.trial)
+                        if ((tick > 5 || listView1.Items.Count > 5) && Form1.trial)
                         {
                             System.Windows.Forms.MessageBox.Show("You cannot add more than 5 images in trial mode. Get full version at http://vendor.example/download/", "Information", System.Windows.Forms.MessageBoxButtons.OK,
 System.Windows.Forms.MessageBoxIcon.Information);
@@ -248,20 +248,20 @@ System.Windows.Forms.MessageBoxIcon.Information);
                         }
                         
                         images.Add(new ImageObj(dn));
-                        objectListView1.Items.Add(dn);
+                        listView1.Items.Add(dn);
                     }
                 }
                 SaveImages();
             }
         }
 
-        private void objectListView1_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void listView1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (objectListView1.SelectedItems.Count != 0)
+            if (listView1.SelectedItems.Count != 0)
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(objectListView1.SelectedItems[0].Text);
+                    System.Diagnostics.Process.Start(listView1.SelectedItems[0].Text);
                 }
                 catch (Exception ex)
                 {
@@ -289,10 +289,10 @@ System.Windows.Forms.MessageBoxIcon.Information);
             this.components = new System.ComponentModel.Container();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.button2 = new System.Windows.Forms.Button();
-            this.kryptonButton2 = new System.Windows.Forms.Button();
-            this.kryptonButton1 = new System.Windows.Forms.Button();
+            this.button3 = new System.Windows.Forms.Button();
+            this.button1 = new System.Windows.Forms.Button();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.objectListView1 = new System.Windows.Forms.ListView();
+            this.listView1 = new System.Windows.Forms.ListView();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deleteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -313,8 +313,8 @@ System.Windows.Forms.MessageBoxIcon.Information);
             this.groupBox1.Controls.Add(this.label2);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.button2);
-            this.groupBox1.Controls.Add(this.kryptonButton2);
-            this.groupBox1.Controls.Add(this.kryptonButton1);
+            this.groupBox1.Controls.Add(this.button3);
+            this.groupBox1.Controls.Add(this.button1);
             this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
             this.groupBox1.Location = new System.Drawing.Point(5, 5);
             this.groupBox1.Name = "groupBox1";
@@ -335,33 +335,33 @@ System.Windows.Forms.MessageBoxIcon.Information);
             this.button2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
-            // kryptonButton2
+            // button3
             // 
-            this.kryptonButton2.Image = ImageBlaster.Properties.Resources.browse;
-            this.kryptonButton2.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.kryptonButton2.Location = new System.Drawing.Point(196, 39);
-            this.kryptonButton2.Name = "kryptonButton2";
-            this.kryptonButton2.Size = new System.Drawing.Size(136, 39);
-            this.kryptonButton2.TabIndex = 6;
-            this.kryptonButton2.Text = "Browse for images";
-            this.kryptonButton2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.kryptonButton2.Click += new System.EventHandler(this.button3_Click);
+            this.button3.Image = ImageBlaster.Properties.Resources.browse;
+            this.button3.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.button3.Location = new System.Drawing.Point(196, 39);
+            this.button3.Name = "button3";
+            this.button3.Size = new System.Drawing.Size(136, 39);
+            this.button3.TabIndex = 6;
+            this.button3.Text = "Browse for images";
+            this.button3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
-            // kryptonButton1
+            // button1
             // 
-            this.kryptonButton1.Image = ImageBlaster.Properties.Resources.browse;
-            this.kryptonButton1.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.kryptonButton1.Location = new System.Drawing.Point(8, 39);
-            this.kryptonButton1.Name = "kryptonButton1";
-            this.kryptonButton1.Size = new System.Drawing.Size(164, 39);
-            this.kryptonButton1.TabIndex = 5;
-            this.kryptonButton1.Text = "Add all images from folder";
-            this.kryptonButton1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.kryptonButton1.Click += new System.EventHandler(this.button1_Click);
+            this.button1.Image = ImageBlaster.Properties.Resources.browse;
+            this.button1.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.button1.Location = new System.Drawing.Point(8, 39);
+            this.button1.Name = "button1";
+            this.button1.Size = new System.Drawing.Size(164, 39);
+            this.button1.TabIndex = 5;
+            this.button1.Text = "Add all images from folder";
+            this.button1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // groupBox2
             // 
-            this.groupBox2.Controls.Add(this.objectListView1);
+            this.groupBox2.Controls.Add(this.listView1);
             this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBox2.Location = new System.Drawing.Point(5, 89);
             this.groupBox2.Name = "groupBox2";
@@ -369,22 +369,22 @@ System.Windows.Forms.MessageBoxIcon.Information);
             this.groupBox2.TabIndex = 1;
             this.groupBox2.TabStop = false;
             // 
-            // objectListView1
+            // listView1
             // 
-            this.objectListView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeader1});
-            this.objectListView1.ContextMenuStrip = this.contextMenuStrip1;
-            this.objectListView1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.objectListView1.FullRowSelect = true;
-            this.objectListView1.GridLines = true;
-            this.objectListView1.Location = new System.Drawing.Point(3, 16);
-            this.objectListView1.Name = "objectListView1";
-            this.objectListView1.ShowGroups = false;
-            this.objectListView1.Size = new System.Drawing.Size(866, 529);
-            this.objectListView1.TabIndex = 0;
-            this.objectListView1.UseCompatibleStateImageBehavior = false;
-            this.objectListView1.View = System.Windows.Forms.View.Details;
-            this.objectListView1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.objectListView1_MouseDoubleClick);
+            this.listView1.ContextMenuStrip = this.contextMenuStrip1;
+            this.listView1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.listView1.FullRowSelect = true;
+            this.listView1.GridLines = true;
+            this.listView1.Location = new System.Drawing.Point(3, 16);
+            this.listView1.Name = "listView1";
+            this.listView1.ShowGroups = false;
+            this.listView1.Size = new System.Drawing.Size(866, 529);
+            this.listView1.TabIndex = 0;
+            this.listView1.UseCompatibleStateImageBehavior = false;
+            this.listView1.View = System.Windows.Forms.View.Details;
+            this.listView1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listView1_MouseDoubleClick);
             // 
             // contextMenuStrip1
             // 

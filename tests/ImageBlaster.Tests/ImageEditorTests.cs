@@ -13,7 +13,7 @@ namespace ImageEditor.Tests
     {
         private static string[] Rows(ImageEditor editor)
         {
-            return editor.objectListView1.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+            return editor.listView1.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
 
         [Fact]
@@ -55,11 +55,11 @@ namespace ImageEditor.Tests
                 foreach (string path in new[] { "a.png", "b.png", "c.png" })
                 {
                     editor.images.Add(new ImageObj(path));
-                    editor.objectListView1.Items.Add(path);
+                    editor.listView1.Items.Add(path);
                 }
-                editor.objectListView1.Items[0].Selected = true;
-                editor.objectListView1.Items[1].Selected = true;
-                editor.objectListView1.ContextMenuStrip.Items["deleteToolStripMenuItem"].PerformClick();
+                editor.listView1.Items[0].Selected = true;
+                editor.listView1.Items[1].Selected = true;
+                editor.listView1.ContextMenuStrip.Items["deleteToolStripMenuItem"].PerformClick();
 
                 Assert.Equal(new[] { "c.png" }, Rows(editor));
                 Assert.Equal(new[] { "c.png" }, editor.images.Select(i => i.path));
