@@ -137,9 +137,9 @@ namespace ImageEditor
             {
                 images.RemoveAt(listView1.SelectedIndices[i]);
             }
-            foreach (ListViewItem dn in listView1.SelectedItems)
+            foreach (ListViewItem item in listView1.SelectedItems)
             {
-                listView1.Items.Remove(dn);
+                listView1.Items.Remove(item);
             }
             // Saves at once so the removal survives a restart.
             SaveImages();
@@ -202,7 +202,7 @@ namespace ImageEditor
                 var files = d.EnumerateFiles("*", SearchOption.TopDirectoryOnly).Where(file => allowedExtensions.Contains(file.Extension.ToLower()));
 
                 int tick = 0;
-                foreach (var dn in files)
+                foreach (var file in files)
                 {
                     tick++;
 
@@ -218,8 +218,8 @@ System.Windows.Forms.MessageBoxIcon.Information);
 
 
                     
-                    images.Add(new ImageObj(dn.FullName));
-                    listView1.Items.Add(dn.FullName);
+                    images.Add(new ImageObj(file.FullName));
+                    listView1.Items.Add(file.FullName);
                 }
                 // Runs even when the loop stopped early, so the files added before the limit are
                 // kept.
@@ -235,7 +235,7 @@ System.Windows.Forms.MessageBoxIcon.Information);
                 if (openFileDialog1.FileNames.Length > 0)
                 {
                     int tick = 0;
-                    foreach (string dn in openFileDialog1.FileNames)
+                    foreach (string fileName in openFileDialog1.FileNames)
                     {
                         tick++;
                         // Same trial limit as the folder import: from an empty list, the sixth
@@ -247,8 +247,8 @@ System.Windows.Forms.MessageBoxIcon.Information);
                             break;
                         }
                         
-                        images.Add(new ImageObj(dn));
-                        listView1.Items.Add(dn);
+                        images.Add(new ImageObj(fileName));
+                        listView1.Items.Add(fileName);
                     }
                 }
                 SaveImages();
@@ -633,9 +633,7 @@ System.Windows.Forms.MessageBoxIcon.Information);
                 // StreamReader detects the UTF-16 byte order mark that Save writes.
                 using (var reader = new StreamReader(file))
                 {
-                    var set = (Set)x.Deserialize(reader);
-
-                    return set;
+                    return (Set)x.Deserialize(reader);
                 }
             }
             catch (Exception ex)
